@@ -40,6 +40,11 @@ internal partial class Module1
 	[FixedAddressValueType]
 	internal static PostDllMain postDllMain;
 
+	static Module1()
+	{
+		RuntimeHelpers.RunModuleConstructor(GetThisModuleHandle());
+	}
+
 	[ModuleInitializer]
 	[SecuritySafeCritical]
 	internal static unsafe void ModuleConstructor()
