@@ -246,4 +246,38 @@ public unsafe class ControlTests : IClassFixture<SkinnedForm>
 		Assert.Equal(1, isDotNetControl(H(f.Form)));
 		Module1.FreeGdiplusMemory(Module1.GdipAlloc(64));
 	}
+
+	[UnmanagedFunctionPointer(CallingConvention.StdCall)]
+	private delegate int WindowProcedure(HWND__* hWnd, int message, nint wParam, nint lParam);
+
+	private static int subclass;
+
+	private static int messages;
+
+	private static int WindowProcedureOfTheEngine(HWND__* hWnd, int message, nint wParam, nint lParam)
+	{
+		messages++;
+		return Module1.MSCNWDefWndProc(subclass, hWnd, message, wParam, lParam);
+	}
+
+	[Fact]
+	public void SubclassedWindowsPassTheirMessagesThroughTheEngineUntilUnsubclassed()
+	{
+		int painted = 0;
+		WindowProcedure procedure = WindowProcedureOfTheEngine;
+		f.Button.Paint += (sender, e) => painted++;
+		subclass = Module1.MSubclassWindow(H(f.Button), Marshal.GetFunctionPointerForDelegate(procedure));
+		f.Button.Refresh();
+		Application.DoEvents();
+		Assert.True(messages > 0);
+		Assert.True(painted > 0);
+		Module1.MUnsubclassWindow(subclass);
+		messages = 0;
+		painted = 0;
+		f.Button.Refresh();
+		Application.DoEvents();
+		Assert.Equal(0, messages);
+		Assert.True(painted > 0);
+		GC.KeepAlive(procedure);
+	}
 }
