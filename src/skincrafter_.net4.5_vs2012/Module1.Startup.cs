@@ -202,10 +202,7 @@ internal partial class Module1
 		{
 			while (--end >= begin)
 			{
-				if (*end != null)
-				{
-					((delegate*<void>)*end)();
-				}
+				((delegate*<void>)*end)();
 			}
 		}
 		finally
