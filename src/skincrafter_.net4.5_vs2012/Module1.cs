@@ -660,16 +660,16 @@ internal partial class Module1
 			int length = monthlyBoldedDates.Length;
 			*iNumElements = length;
 			uint num1 = (uint)length;
-			uint size = (num1 <= 357913941u ? num1 * 12u : uint.MaxValue);
+			uint size = (num1 <= uint.MaxValue / (uint)sizeof(ATL.COleDateTime) ? num1 * (uint)sizeof(ATL.COleDateTime) : uint.MaxValue);
 			cOleDateTimePointer = (ATL.COleDateTime*)NewArray(size);
 			if (cOleDateTimePointer != null)
 			{
-				byte* item = (byte*)cOleDateTimePointer;
+				ATL.COleDateTime* item = cOleDateTimePointer;
 				for (uint i = num1; i != 0u; i--)
 				{
-					*(double*)item = 0;
-					*(int*)(item + 8) = 0;
-					item = item + 12;
+					item->m_dt = 0;
+					item->m_status = 0;
+					item++;
 				}
 			}
 			num = 0;
@@ -680,7 +680,7 @@ internal partial class Module1
 				{
 					ja(date, monthlyBoldedDates[num].Year, monthlyBoldedDates[num].Month, monthlyBoldedDates[num].Day);
 					num = num + 1;
-					date = (ATL.COleDateTime*)((byte*)date + 12);
+					date++;
 				}
 				while (num < *iNumElements);
 			}
@@ -921,21 +921,20 @@ internal partial class Module1
 
 	internal static unsafe PostDllMain* InitPostDllMain(PostDllMain* e)
 	{
-		*(int*)e = AfxIsModuleDll();
-		HINSTANCE__* hINSTANCE_Pointer = AfxGetInstanceHandleHelper();
-		*(HINSTANCE__**)((byte*)e + 4) = hINSTANCE_Pointer;
-		if (*(int*)e != 0)
+		e->isModuleDll = AfxIsModuleDll();
+		e->hInstance = AfxGetInstanceHandleHelper();
+		if (e->isModuleDll != 0)
 		{
-			InternalDllMain(hINSTANCE_Pointer, (uint)0x1, null);
+			InternalDllMain(e->hInstance, (uint)0x1, null);
 		}
 		return e;
 	}
 
 	internal static unsafe void ReleasePostDllMain(PostDllMain* e)
 	{
-		if (*(int*)e != 0)
+		if (e->isModuleDll != 0)
 		{
-			InternalDllMain(*(HINSTANCE__**)((byte*)e + 4), (uint)0x0, null);
+			InternalDllMain(e->hInstance, (uint)0x0, null);
 		}
 	}
 
@@ -1010,7 +1009,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe int DoNothing(void* cookie)
 	{
-		GC.KeepAlive(0x7fffffff);
+		GC.KeepAlive(int.MaxValue);
 		return 0;
 	}
 
@@ -1019,7 +1018,7 @@ internal partial class Module1
 	internal static bool NeedsNativeInitialization()
 	{
 		int i;
-		if (jw() && !gu || jx() && !gw && __native_startup_state == 0)
+		if (jw() && !gu || jx() && !gw && __native_startup_state == __enative_startup_state.__uninitialized)
 		{
 			i = 1;
 		}
@@ -1195,25 +1194,22 @@ internal partial class Module1
 	[SecuritySafeCritical, DebuggerStepThrough]
 	internal static unsafe bi* AllocateMessageHandle(bi* e)
 	{
-		IntPtr num = (IntPtr)GCHandle.Alloc(null);
-		*(void**)e = num.ToPointer();
+		e->_handle = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
 		return e;
 	}
 
 	[SecurityCritical, DebuggerStepThrough]
 	internal static unsafe void FreeMessageHandle(bi* e)
 	{
-		nint num = new IntPtr(*(void**)e);
-		GCHandle gCHandle = (GCHandle)num;
+		GCHandle gCHandle = GCHandle.FromIntPtr((IntPtr)e->_handle);
 		gCHandle.Free();
-		*(void**)e = null;
+		e->_handle = null;
 	}
 
 	[SecurityCritical, DebuggerStepThrough]
 	internal static unsafe bi* SetHandleMessage(bi* e, string t)
 	{
-		nint num = new IntPtr(*(void**)e);
-		GCHandle gCHandle = (GCHandle)num;
+		GCHandle gCHandle = GCHandle.FromIntPtr((IntPtr)e->_handle);
 		gCHandle.Target = t;
 		return e;
 	}
@@ -1221,8 +1217,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe string GetHandleMessage(bi* e)
 	{
-		nint num = new IntPtr(*(void**)e);
-		GCHandle gCHandle = (GCHandle)num;
+		GCHandle gCHandle = GCHandle.FromIntPtr((IntPtr)e->_handle);
 		return (string)gCHandle.Target;
 	}
 
@@ -1231,8 +1226,7 @@ internal partial class Module1
 	{
 		if (lockHandle != null)
 		{
-			nint num = new IntPtr(lockHandle);
-			return (ValueType)GCHandle.FromIntPtr(num);
+			return GCHandle.FromIntPtr((IntPtr)lockHandle);
 		}
 		return null;
 	}
