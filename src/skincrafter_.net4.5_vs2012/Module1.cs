@@ -786,7 +786,7 @@ internal partial class Module1
 			{
 				if (!statusBar.ShowPanels || statusBar.Panels.Count == 0)
 				{
-					return (uint)0x0;
+					return 0u;
 				}
 				item = statusBar.Panels[nIndex];
 				if (item != null)
@@ -794,22 +794,22 @@ internal partial class Module1
 					HorizontalAlignment alignment = item.Alignment;
 					if (alignment == HorizontalAlignment.Left)
 					{
-						return (uint)0x0;
+						return 0u;
 					}
 					if (alignment == HorizontalAlignment.Right)
 					{
-						return (uint)0x2;
+						return 2u;
 					}
 					if (alignment == HorizontalAlignment.Center)
 					{
-						return (uint)0x1;
+						return 1u;
 					}
-					return (uint)0x0;
+					return 0u;
 				}
-				return (uint)0x0;
+				return 0u;
 			}
 		}
-		return (uint)0x0;
+		return 0u;
 	}
 
 	internal static unsafe int MIsDotNetControl(HWND__* Hwnd)
@@ -892,8 +892,6 @@ internal partial class Module1
 	{
 		SCNativeWindow target;
 		string str;
-		IntPtr intPtr;
-		IntPtr lParam1;
 		GCHandle gCHandle = GCHandle.FromIntPtr((IntPtr)lptrSCNW);
 		target = (SCNativeWindow)gCHandle.Target;
 		if (target == null)
@@ -903,10 +901,8 @@ internal partial class Module1
 		Message message1 = new Message();
 		message1.HWnd = (IntPtr)hWnd;
 		message1.Msg = message;
-		intPtr = wParam;
-		message1.WParam = intPtr;
-		lParam1 = (IntPtr)lParam;
-		message1.LParam = lParam1;
+		message1.WParam = wParam;
+		message1.LParam = lParam;
 		try
 		{
 			target.DefWndProc(ref message1);
