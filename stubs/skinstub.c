@@ -1,5 +1,5 @@
 /* Stand-in for Windows (kernel32, user32), the C++ runtime (msvcr110) and MFC (mfc110u),
-   which these machines lack. It exports only the functions that the module's jobs call;
+   which these machines lack. It exports only the functions that the module calls;
    skincrafter.dll.config sends those libraries' DllImport names here. */
 #define _GNU_SOURCE
 #include <dlfcn.h>

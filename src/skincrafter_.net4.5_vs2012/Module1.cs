@@ -640,24 +640,24 @@ internal partial class Module1
 		MonthCalendar control = (MonthCalendar)Control.FromHandle((IntPtr)hwnd);
 		if (control != null)
 		{
-			DateTime[] monthlyBoldedDates = null;
+			DateTime[] boldedDates = null;
 			if (iType == 0)
 			{
-				monthlyBoldedDates = control.AnnuallyBoldedDates;
+				boldedDates = control.AnnuallyBoldedDates;
 			}
 			else if (iType == 1)
 			{
-				monthlyBoldedDates = control.BoldedDates;
+				boldedDates = control.BoldedDates;
 			}
 			else if (iType == 2)
 			{
-				monthlyBoldedDates = control.MonthlyBoldedDates;
+				boldedDates = control.MonthlyBoldedDates;
 			}
 			else
 			{
 				return null;
 			}
-			int length = monthlyBoldedDates.Length;
+			int length = boldedDates.Length;
 			*iNumElements = length;
 			uint num1 = (uint)length;
 			uint size = (num1 <= uint.MaxValue / (uint)sizeof(ATL.COleDateTime) ? num1 * (uint)sizeof(ATL.COleDateTime) : uint.MaxValue);
@@ -678,7 +678,7 @@ internal partial class Module1
 				ATL.COleDateTime* date = cOleDateTimePointer;
 				do
 				{
-					ja(date, monthlyBoldedDates[num].Year, monthlyBoldedDates[num].Month, monthlyBoldedDates[num].Day);
+					ja(date, boldedDates[num].Year, boldedDates[num].Month, boldedDates[num].Day);
 					num = num + 1;
 					date++;
 				}
@@ -843,7 +843,7 @@ internal partial class Module1
 
 	internal static unsafe int MGetCLBItemCheckState(HWND__* hWnd, int iItem)
 	{
-		int item;
+		int state;
 		CheckedListBox control = (CheckedListBox)Control.FromHandle((IntPtr)hWnd);
 		if (control == null)
 		{
@@ -852,7 +852,7 @@ internal partial class Module1
 		CheckState itemCheckState = control.GetItemCheckState(iItem);
 		if (itemCheckState == CheckState.Checked)
 		{
-			item = 1;
+			state = 1;
 		}
 		else
 		{
@@ -860,9 +860,9 @@ internal partial class Module1
 			{
 				return 0;
 			}
-			item = 2;
+			state = 2;
 		}
-		return item;
+		return state;
 	}
 
 	internal static unsafe int MSubclassWindow(HWND__* hWnd, nint lpWndProc)
